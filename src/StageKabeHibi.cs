@@ -5,8 +5,10 @@ using UnityEngine.UI;
 
 public class StageKabeHibi : MonoBehaviour {
 	 	public GameObject ChestDoorBtn;
+	public GameObject ChestDoor;
 
 	public void PushChest () {
+		ChestDoor.SetActive (true);
 	}
 
 	private IEnumerator HasamiHimo () {

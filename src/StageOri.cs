@@ -63,8 +63,8 @@ public class StageOri : MonoBehaviour
 
             yield return new WaitForSeconds(1f);
 
-            GameObject RB = GameObject.Find("RedBtn").gameObject;
-            RB.GetComponent<Image>().sprite = RedBtnSpr[1];
+            GameObject CupRB = GameObject.Find("RedBtn").gameObject;
+            CupRB.GetComponent<Image>().sprite = RedBtnSpr[1];
 
             GetComponent<AudioSource>().PlayOneShot(RedBtnClip);
             CupItem.transform.position += new Vector3(0f, -0.05f, 0f);
