@@ -527,13 +527,17 @@ namespace UnityEngine {
             return !c.destroyed && c.gameObject.activeInHierarchy;
         }
 
+        private static IEnumerable<GameObject> Active() {
+            return All().Where(g => g.activeInHierarchy);
+        }
+
         private static List<MonoBehaviour> Scripts() {
-            return All().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            return Active().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
         }
 
         // Each enabled box whose scripts listen is tested against every other enabled box.
         private static void Triggers() {
-            List<BoxCollider2D> boxes = All().Where(g => g.activeInHierarchy)
+            List<BoxCollider2D> boxes = Active()
                 .SelectMany(g => g.components.OfType<BoxCollider2D>()).Where(b => b.enabled).ToList();
             var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             foreach (BoxCollider2D a in boxes.Where(Listens)) {
@@ -576,13 +580,7 @@ namespace UnityEngine {
         }
 
         internal static IEnumerable<GameObject> All() {
-            var all = new List<GameObject>();
-            void Walk(Transform t) {
-                all.Add(t.gameObject);
-                t.children.ForEach(Walk);
-            }
-            roots.ForEach(Walk);
-            return all;
+            return roots.ToList().SelectMany(r => Below(r.gameObject)).ToList();
         }
 
         internal static void Changed(GameObject go, bool was) {
