@@ -93,7 +93,7 @@ public class StageNezuTori : MonoBehaviour
         {
             StartCoroutine("PlayerTesaguri");
 
-        }else{
+        }else if (PlayerWrap != null){
             StartCoroutine("PlayerTesaguriClear");
         }
     }

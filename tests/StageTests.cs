@@ -80,6 +80,11 @@ public class StageTests : Play {
         Gim(3);
         Tap(GameObject.Find("Ana"));
         Run(3.6f);
+        Transform neko = GameObject.Find("Neko").transform;
+        float y = neko.position.y;
+        Tap(GameObject.Find("Ana"));
+        Run(3.6f);
+        Assert.Equal(y, neko.position.y);
         Cat();
     }
 
