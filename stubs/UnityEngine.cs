@@ -351,7 +351,8 @@ namespace UnityEngine {
         }
     }
 
-    // Kept in memory; Save writes them to a file in the working directory, read back at first use.
+    // Kept in memory; Save, and the process's end as the engine's quit, write them to a file in the
+    // working directory, read back at first use.
     public static class PlayerPrefs {
         private const string FileName = "PlayerPrefs.txt";
         private static Dictionary<string, int> values;
@@ -362,6 +363,7 @@ namespace UnityEngine {
                     values = File.Exists(FileName)
                         ? File.ReadAllLines(FileName).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]))
                         : new Dictionary<string, int>();
+                    AppDomain.CurrentDomain.ProcessExit += (sender, e) => Save();
                 }
                 return values;
             }
