@@ -14,16 +14,16 @@ public class CompRate : MonoBehaviour {
 
 
 
-        int i = 0;
+        int ClearGetCount = 0;
         // Missing keys read as 0, so a flag that was never written counts as unset.
-        for (int ClearGetCount = 0; ClearGetCount < 32; ClearGetCount++) {
-            if (PlayerPrefs.GetInt("GIM" + ClearGetCount, 0) == 1) {
-                i++;
+        for (int i = 0; i < 32; i++) {
+            if (PlayerPrefs.GetInt("GIM" + i, 0) == 1) {
+                ClearGetCount++;
             }
         }
 
         // For example, 8 set flags give 25, and 5 give 15.625, which the "F0" format prints as 16.
-        float CompRateNum = ((float)i / 32) * 100.0f;
+        float CompRateNum = ((float)ClearGetCount / 32) * 100.0f;
 
 
 

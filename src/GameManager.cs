@@ -280,16 +280,16 @@ public class GameManager : MonoBehaviour {
             NoGetItemPanel.SetActive(true);
         } else {
 
-            Sprite getItem;
+            Sprite ItemSpr;
             // The clicked scene object's name is used for the sprite path under Resources/ItemImg
             // and is also the name stored in the list.
-            getItem = Resources.Load<Sprite>("ItemImg/" + key);
+            ItemSpr = Resources.Load<Sprite>("ItemImg/" + key);
 
             GameObject GetItem = GameObject.Find("" + key).gameObject;//取得したオブジェクトを見つける
             GetItem.SetActive(false);//オブジェクトを非表示
 
             GetItemPanel.SetActive(true);//警告文表示
-            GetItemImg.GetComponent<Image>().sprite = getItem;
+            GetItemImg.GetComponent<Image>().sprite = ItemSpr;
             GetItemImg.GetComponent<Image>().SetNativeSize();
 
             GetComponent<AudioSource>().PlayOneShot(GetItemClip);
@@ -306,7 +306,7 @@ public class GameManager : MonoBehaviour {
             //アイテム格納
             ItemList[count] = key;//アイテム格納位置　これ書けばリストに格納できることを確認済み
             ItemListPos[count].GetComponent<Image>().enabled = true;
-            ItemListPos[count].GetComponent<Image>().sprite = getItem;
+            ItemListPos[count].GetComponent<Image>().sprite = ItemSpr;
 
 
             //本だなから取ったらスペースの中を削除

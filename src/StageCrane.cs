@@ -13,21 +13,21 @@ public class StageCrane : MonoBehaviour {
 	public GameObject Neko;
 	public AudioClip BanClip;
 	public AudioClip BombClip;
-	private int PlayCraleNum;
+	private int PlayCraneNum;
 	private int TapCraneNum;
 
 	void Start () {
 	}
 
 	private IEnumerator PlayCrane () {
-		if (PlayCraleNum == 0) {
-			PlayCraleNum++;
+		if (PlayCraneNum == 0) {
+			PlayCraneNum++;
 			CraneObj.GetComponent<Animator> ().SetTrigger ("Crane1");
 			yield return new WaitForSeconds (2f);
 			InNeko.transform.parent = Arm.transform;
 			yield return new WaitForSeconds (1.4f);
 		} else {
-			PlayCraleNum++;
+			PlayCraneNum++;
 			CraneObj.GetComponent<Animator> ().SetTrigger ("Crane2");
 			yield return new WaitForSeconds (2f);
 			InNeko.transform.parent = Arm.transform;
@@ -43,7 +43,7 @@ public class StageCrane : MonoBehaviour {
 	public void TapCrane () {
 		GetComponent<AudioSource> ().PlayOneShot (BanClip);
 		iTween.ShakePosition (CraneObj, iTween.Hash ("x", 0.1f, "y", 0.1f, "time", 0.1f));
-		if (PlayCraleNum == 2 && TapCraneNum <= 5) {
+		if (PlayCraneNum == 2 && TapCraneNum <= 5) {
 			TapCraneNum++;
 			InNeko.transform.position += new Vector3 (-0.02f, 0, 0);
 			InNeko.transform.Rotate (new Vector3 (0, 0, 2f));

@@ -35,19 +35,19 @@ public class StageSelect : MonoBehaviour {
             StageBtn[i].GetComponent<Button>().enabled = true;
             StageBtn[i].transform.FindChild("Text").gameObject.SetActive(true);
 
-            int Selik = i;
+            int n = i;
             StageBtn[i].GetComponent<Button>().onClick.AddListener(() =>
             {
-                PreSelect(Selik);
+                PreSelect(n);
             });
         }
 
         if (GameObject.Find("MyAppIconAdCanvas") != null)
         {
             MyAppIconObj = GameObject.Find("MyAppIconAdCanvas").gameObject;
-            GameObject MyAppIconObj01 = MyAppIconObj.transform.FindChild("MyAppIconAd/RawImage0").gameObject;
-            GameObject MyAppIconObj02 = MyAppIconObj.transform.FindChild("MyAppIconAd/StageSelectPos").gameObject;
-            MyAppIconObj01.transform.position = MyAppIconObj02.transform.position;
+            GameObject MyAppIconImg = MyAppIconObj.transform.FindChild("MyAppIconAd/RawImage0").gameObject;
+            GameObject MyAppIconPos = MyAppIconObj.transform.FindChild("MyAppIconAd/StageSelectPos").gameObject;
+            MyAppIconImg.transform.position = MyAppIconPos.transform.position;
         }
 
     }

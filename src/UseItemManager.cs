@@ -51,13 +51,13 @@ public class UseItemManager : MonoBehaviour {
 
 	public IEnumerator TakaedaHimo() {
 		GameManager.instance.BtnGuardPanel.SetActive (true);
-		GameObject Takaeda0 = transform.FindChild("Stage" + GameManager.StageOrder[GameManager.StageNum] + "/Room0/TakaedaBou").gameObject;
-		Takaeda0.SetActive (true);
-		GameObject Takaeda1 = transform.FindChild("Stage" + GameManager.StageOrder[GameManager.StageNum] + "/Room0/TakaedaHa").gameObject;
-		Takaeda1.SetActive (true);
+		GameObject TakaedaBou = transform.FindChild("Stage" + GameManager.StageOrder[GameManager.StageNum] + "/Room0/TakaedaBou").gameObject;
+		TakaedaBou.SetActive (true);
+		GameObject TakaedaHa = transform.FindChild("Stage" + GameManager.StageOrder[GameManager.StageNum] + "/Room0/TakaedaHa").gameObject;
+		TakaedaHa.SetActive (true);
 		yield return new WaitForSeconds(2.0f);
-		Takaeda0.SetActive (false);
-		Takaeda1.SetActive (false);
+		TakaedaBou.SetActive (false);
+		TakaedaHa.SetActive (false);
 		StageTarai.CutHimoFlag = true;
 		transform.FindChild("Stage" + GameManager.StageOrder[GameManager.StageNum] + "/Room0/Himo").gameObject.SetActive (false);
 		transform.FindChild("Stage" + GameManager.StageOrder[GameManager.StageNum] + "/Room0/KaraTarai").gameObject.SetActive (true);
@@ -113,11 +113,11 @@ public class UseItemManager : MonoBehaviour {
 				MoveObj.SetActive (true);
 				MoveObj.transform.position = Books.transform.FindChild (ToItem).gameObject.transform.position;
 				this.GetComponent<AudioSource> ().PlayOneShot (BookClip);
-				int j = 0;
+				int CorrectCount = 0;
 				for (int k = 0; k < 6; k++) {
 					if (SpaceBookName [k].IndexOf (CorrectBookName [k]) == 0) {
-						j++;
-						if (j == 6) {
+						CorrectCount++;
+						if (CorrectCount == 6) {
 							StageHondana SH = GameObject.Find ("StageHondana").gameObject.GetComponent<StageHondana> ();
 							SH.StartCoroutine ("OpenHondana");
 						}
@@ -167,17 +167,17 @@ public class UseItemManager : MonoBehaviour {
 		GameManager.instance.BtnGuardPanel.SetActive (true);
 		GameObject GH = transform.FindChild("Stage" + GameManager.StageOrder[GameManager.StageNum] + "/Room0/Gacha/GachaHead").gameObject;
 		GH.GetComponent<Animator> ().SetTrigger ("Gacha");
-		GameObject DG = transform.FindChild("Stage" + GameManager.StageOrder[GameManager.StageNum] + "/Room0/MahousekiGacha").gameObject;
-		DG.SetActive (true);
+		GameObject MG = transform.FindChild("Stage" + GameManager.StageOrder[GameManager.StageNum] + "/Room0/MahousekiGacha").gameObject;
+		MG.SetActive (true);
 		yield return new WaitForSeconds(1.0f);
-		GameObject DN = transform.FindChild("Stage" + GameManager.StageOrder[GameManager.StageNum] + "/Room0/Gacha/MahousekiNumText").gameObject;
+		GameObject MN = transform.FindChild("Stage" + GameManager.StageOrder[GameManager.StageNum] + "/Room0/Gacha/MahousekiNumText").gameObject;
 		StageGacha.MahousekiInNum++;
-		DN.GetComponent<Text> ().text = StageGacha.MahousekiInNum + "/5";
+		MN.GetComponent<Text> ().text = StageGacha.MahousekiInNum + "/5";
 		yield return new WaitForSeconds(0.5f);
-		DG.SetActive (false);
+		MG.SetActive (false);
 		if(StageGacha.MahousekiInNum == 5){
 			yield return new WaitForSeconds(0.5f);
-			DN.SetActive (false);
+			MN.SetActive (false);
 			GameObject EH = transform.FindChild("Stage" + GameManager.StageOrder[GameManager.StageNum] + "/Room0/Gacha/EggHole").gameObject;
 			EH.SetActive (true);
 			yield return new WaitForSeconds(2.0f);
