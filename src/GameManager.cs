@@ -313,7 +313,7 @@ public class GameManager : MonoBehaviour {
             if (StageOrder[StageNum] == "Hondana") {
                 // In the Hondana stage, each of the six UseItemManager.SpaceBookName entries that
                 // occurs inside the picked name is blanked.
-                for (int i = 0; i < 6; i++) {
+                for (int i = 0; i < UseItemManager.SpaceBookName.Length; i++) {
                     if (key.IndexOf(UseItemManager.SpaceBookName[i]) >= 0) {
                         UseItemManager.SpaceBookName[i] = string.Empty;
                     }

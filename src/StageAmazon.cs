@@ -25,7 +25,7 @@ public class StageAmazon : MonoBehaviour {
 
 
 	void Start () {
-		for (int i = 0; i < 4; i++) {
+		for (int i = 0; i < PassNumText.Length; i++) {
 			PassNumText [i] = this.transform.FindChild ("Room0/PCPanel/PCUp/PassMode/NumBg" + i + "/Num" + i).gameObject;
 			int n = i;
 			PassNumText [i].GetComponent<Button> ().onClick.AddListener (delegate() {
@@ -33,7 +33,7 @@ public class StageAmazon : MonoBehaviour {
 			});
 		}
 
-		for (int i = 0; i < 3; i++) {
+		for (int i = 0; i < SearchText.Length; i++) {
 			SearchText [i] = this.transform.FindChild ("Room0/PCPanel/PCUp/Amazon/SearchWrap/StrWrap" + i + "/Str" + i).gameObject;
 			int n = i;
 			SearchText [i].GetComponent<Button> ().onClick.AddListener (delegate() {
@@ -59,7 +59,7 @@ public class StageAmazon : MonoBehaviour {
 		PassNumText [key].GetComponent<Text> ().text = "" + PassNum [key];
 		GetComponent<AudioSource> ().PlayOneShot (KeyBoardClip);
 
-		for (int i = 0; i < 4; i++) {
+		for (int i = 0; i < PassNum.Length; i++) {
 			if (PassNum [i] != PassCorrectNum [i]) {
 				return;
 			}
@@ -79,7 +79,7 @@ public class StageAmazon : MonoBehaviour {
 
 	public void PushSearchBtn (int key) {
 		SearchNum [key]++;
-		if (SearchNum [key] == 6) {
+		if (SearchNum [key] == SearchStr.Length) {
 			SearchNum [key] = 0;
 		}
 		SearchText [key].GetComponent<Text> ().text = SearchStr[SearchNum [key]];

@@ -106,7 +106,7 @@ public class UseItemManager : MonoBehaviour {
 
 	public bool Book2Space(string ByItem,string ToItem){
 		bool BookIn = false;
-		for (int i = 0; i < 6; i++) {
+		for (int i = 0; i < SpaceBookName.Length; i++) {
 			if (ToItem.IndexOf ("" + i) >= 0 && SpaceBookName [i] == "") {
 				SpaceBookName [i] = ByItem;
 				GameObject MoveObj = Books.transform.FindChild (ByItem).gameObject;
@@ -114,10 +114,10 @@ public class UseItemManager : MonoBehaviour {
 				MoveObj.transform.position = Books.transform.FindChild (ToItem).gameObject.transform.position;
 				this.GetComponent<AudioSource> ().PlayOneShot (BookClip);
 				int CorrectCount = 0;
-				for (int k = 0; k < 6; k++) {
+				for (int k = 0; k < CorrectBookName.Length; k++) {
 					if (SpaceBookName [k].IndexOf (CorrectBookName [k]) == 0) {
 						CorrectCount++;
-						if (CorrectCount == 6) {
+						if (CorrectCount == CorrectBookName.Length) {
 							StageHondana SH = GameObject.Find ("StageHondana").gameObject.GetComponent<StageHondana> ();
 							SH.StartCoroutine ("OpenHondana");
 						}
