@@ -285,7 +285,7 @@ public class GameManager : MonoBehaviour {
             // and is also the name stored in the list.
             ItemSpr = Resources.Load<Sprite>("ItemImg/" + key);
 
-            GameObject GetItem = GameObject.Find("" + key).gameObject;//取得したオブジェクトを見つける
+            GameObject GetItem = GameObject.Find(key).gameObject;//取得したオブジェクトを見つける
             GetItem.SetActive(false);//オブジェクトを非表示
 
             GetItemPanel.SetActive(true);//警告文表示
@@ -487,7 +487,7 @@ public class GameManager : MonoBehaviour {
             // All five slots are redrawn from the names, reloading each sprite by name.
             if (ItemList[i] != null) {
                 ItemListPos[i].GetComponent<Image>().enabled = true;
-                ItemListPos[i].GetComponent<Image>().sprite = (Resources.Load<Sprite>("ItemImg/" + ItemList[i]));
+                ItemListPos[i].GetComponent<Image>().sprite = Resources.Load<Sprite>("ItemImg/" + ItemList[i]);
             } else {
                 ItemListPos[i].GetComponent<Image>().enabled = false;
             }
@@ -787,8 +787,8 @@ public class GameManager : MonoBehaviour {
     //レビュー先に行くボタン
     public void PushReviewBtn() {
         //　新規の書き方
-        string url_APPStore = System.Convert.ToString("https://itunes.apple.com/app/idYOUR_APP_ID");
-        string url_Google = System.Convert.ToString("https://play.google.com/store/apps/details?id=jp.fentemex.WhereIsCat");
+        string url_APPStore = "https://itunes.apple.com/app/idYOUR_APP_ID";
+        string url_Google = "https://play.google.com/store/apps/details?id=jp.fentemex.WhereIsCat";
         // Opens the Google Play listing, then closes the panel and shows the rectangle banner that
         // ShowNexts skipped.
         Application.OpenURL(url_Google);

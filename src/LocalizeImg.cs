@@ -12,7 +12,7 @@ public class LocalizeImg : MonoBehaviour
   // Use this for initialization
     void Start()
     {
-        if (Application.systemLanguage.ToString() == "Japanese")
+        if (Application.systemLanguage == SystemLanguage.Japanese)
         {
             Image I = GetComponent<Image>();
             I.sprite = ImageJP;

@@ -29,7 +29,7 @@ public class StageKikiIppatsu : MonoBehaviour {
 		Debug.Log (Kaiga.transform.rotation.z);
 		if (Kaiga.transform.rotation.z >= 0.25f) {
 			Kaiga.GetComponent<Button> ().enabled = false;
-			iTween.MoveTo (Kaiga, iTween.Hash ("y", -0f,"time", 1f));
+			iTween.MoveTo (Kaiga, iTween.Hash ("y", 0f,"time", 1f));
 		}
 	}
 
